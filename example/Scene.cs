@@ -9,10 +9,9 @@ using UnityEngine.UI;
 public class Scene
 {
     // The ScreenManager methods that the scene's buttons call.
-    public static readonly string[] Buttons = { "Single", "Double", "Arcade", "play", "Pause", "Resume", "Home", "HidePopup", "Quit", "Hide", "Exit", "FlipSound" };
+    static readonly string[] Buttons = { "Single", "Double", "Arcade", "play", "Pause", "Resume", "Home", "HidePopup", "Quit", "Hide", "Exit", "FlipSound" };
 
     public ScreenManager screenManager;
-    public ArrowShoot arrowShoot;
     Canvas[] canvases;
     // StaticCollection first: ScreenManager.Start reads the statics that it sets.
     MonoBehaviour[] scripts;
@@ -35,9 +34,8 @@ public class Scene
         Add<Text>("BestScore", "BestScore");
 
         m.gameObject.AddComponent<AudioSource>();
-        arrowShoot = Add<ArrowShoot>("ArrowShoot");
+        ArrowShoot arrowShoot = m.arrowShoot = Add<ArrowShoot>("ArrowShoot");
         arrowShoot.screenManager = m;
-        m.arrowShoot = arrowShoot;
         m.act = new GameObject("Act").transform;
         m.bestScore = Add<Text>("MenuBestScore");
         m.ScoreLabel1 = Add<Text>("ScoreLabel1");
@@ -111,7 +109,7 @@ public class Scene
         {
             if (!scene.Step(step))
             {
-                Console.Error.WriteLine("unknown step: " + step + "; the steps: " + string.Join(" ", Scene.Buttons) + " tap back <frames>");
+                Console.Error.WriteLine("unknown step: " + step + "; the steps: " + string.Join(" ", Buttons) + " tap back <frames>");
                 return 1;
             }
             Console.WriteLine(scene.Line(step));
