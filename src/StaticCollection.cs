@@ -57,7 +57,7 @@ public class StaticCollection : MonoBehaviour
         }
         else if (ArrowShoot.gameType == ArrowShoot.GameType.Single)
         {
-            newHighScore.localScale = Vector3.one;
+            newHighScore.localScale = Vector3.zero;
             // Score and Score2 must hold plain integers, or int.Parse throws. A tied round counts
             // for neither side.
             int a = int.Parse(Score.text);
@@ -126,7 +126,7 @@ public class StaticCollection : MonoBehaviour
         else
         {
             
-            newHighScore.localScale = Vector3.one;
+            newHighScore.localScale = Vector3.zero;
             int a = int.Parse(Score.text);
             int y = int.Parse(Score2.text);
             bool b = (a > y) ? true : false;

@@ -77,6 +77,8 @@ public class JobTests
         // Only player 1's last arrow, at 2.9 s, hits.
         Run(scene, "tap", "12", "tap", "12");
         Assert.EndsWith("| score 1-0 | best 0 | sound on | You Win! | WON 1 | LOST 0 | First Round Completed | Second Round", scene.Line(""));
+        // No best score is set in a series, so the new-best marker stays hidden.
+        Assert.Equal(Vector3.zero, StaticCollection.newHighScore.localScale);
         Run(scene, "play", "tap", "12", "tap", "12", "tap", "12");
         Assert.EndsWith("| Second Round Completed | Third Round", scene.Line(""));
         Run(scene, "play", "tap", "12", "tap", "12", "tap", "12");
@@ -90,6 +92,7 @@ public class JobTests
         // Taps from 0.8 s to 1.3 s: player 1 hits three times, player 2 twice.
         Scene scene = Play("Double", "play", "5", "tap", "tap", "tap", "tap", "tap", "tap");
         Assert.EndsWith("| score 3-2 | best 0 | sound on | Player 1 Win | PLAYER 1 1 | PLAYER 2 0 | First Round Completed | Second Round", scene.Line(""));
+        Assert.Equal(Vector3.zero, StaticCollection.newHighScore.localScale);
     }
 
     [Fact]
