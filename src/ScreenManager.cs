@@ -109,8 +109,10 @@ public class ScreenManager : MonoBehaviour
     }
     public void Home()
     {
-        // Refreshed because GetScore may have stored a new best during the game.
-        bestScore.text = StaticCollection.GetScore();
+        // Refreshed because GetScore may have stored a new best during the game. Only Arcade
+        // keeps a best score, so a Single or Double round's score is not stored.
+        if (ArrowShoot.gameType == ArrowShoot.GameType.Arcade)
+            bestScore.text = StaticCollection.GetScore();
         mainSvreen.enabled = true;
         pauseScreen.enabled = false;
         DisplayBanner();

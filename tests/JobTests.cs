@@ -84,6 +84,9 @@ public class JobTests
         Run(scene, "play", "tap", "12", "tap", "12", "tap", "12");
         Assert.EndsWith("| You Win Turnament | WON 3 | LOST 0 | Turnament Completed", scene.Line(""));
         Assert.Equal(0, StaticCollection.won + StaticCollection.lost);
+        // A series score is no Arcade best.
+        Run(scene, "Home");
+        Assert.Equal(0, PlayerPrefs.GetInt("score"));
     }
 
     [Fact]
