@@ -60,14 +60,14 @@ public class StaticCollection : MonoBehaviour
             newHighScore.localScale = Vector3.zero;
             // Score and Score2 must hold plain integers, or int.Parse throws. A tied round counts
             // for neither side.
-            int a = int.Parse(Score.text);
-            int y = int.Parse(Score2.text);
-            bool b = (a > y) ? true : false;
-            bool c = (a < y) ? true : false;
+            int score = int.Parse(Score.text);
+            int opponentScore = int.Parse(Score2.text);
+            bool roundWon = score > opponentScore;
+            bool roundLost = score < opponentScore;
 
-            if (b)
+            if (roundWon)
                 won++;
-            if (c)
+            if (roundLost)
                 lost++;
 
 
@@ -82,9 +82,9 @@ public class StaticCollection : MonoBehaviour
             if (ArrowShoot.series == ArrowShoot.Series.primary)
             {
                 ArrowShoot.series = ArrowShoot.Series.middle;
-                 if (b)
+                 if (roundWon)
                     Header.text = "You Win!";
-                else if (c)
+                else if (roundLost)
                     Header.text = "You lost!";
                 else
                     Header.text = "Round Draw!";
@@ -95,9 +95,9 @@ public class StaticCollection : MonoBehaviour
             else if (ArrowShoot.series == ArrowShoot.Series.middle)
             {
                 ArrowShoot.series = ArrowShoot.Series.final;
-                 if (b)
+                 if (roundWon)
                     Header.text = "You Win!";
-                else if (c)
+                else if (roundLost)
                     Header.text = "You lost!";
                 else
                     Header.text = "Round Dro!";
@@ -127,14 +127,14 @@ public class StaticCollection : MonoBehaviour
         {
             
             newHighScore.localScale = Vector3.zero;
-            int a = int.Parse(Score.text);
-            int y = int.Parse(Score2.text);
-            bool b = (a > y) ? true : false;
-            bool c = (a < y) ? true : false;
+            int score = int.Parse(Score.text);
+            int opponentScore = int.Parse(Score2.text);
+            bool roundWon = score > opponentScore;
+            bool roundLost = score < opponentScore;
 
-            if (b)
+            if (roundWon)
                 won++;
-            if (c)
+            if (roundLost)
                 lost++;
 
 
@@ -148,9 +148,9 @@ public class StaticCollection : MonoBehaviour
             if (ArrowShoot.series == ArrowShoot.Series.primary)
             {
                 ArrowShoot.series = ArrowShoot.Series.middle;
-                if (b)
+                if (roundWon)
                     Header.text = "Player 1 Win";
-                else if (c)
+                else if (roundLost)
                     Header.text = "Player 2 Win";
                 else
                     Header.text = "Round Dro";
@@ -160,9 +160,9 @@ public class StaticCollection : MonoBehaviour
             else if (ArrowShoot.series == ArrowShoot.Series.middle)
             {
                 ArrowShoot.series = ArrowShoot.Series.final;
-                if (b)
+                if (roundWon)
                     Header.text = "Player 1 Win";
-                else if (c)
+                else if (roundLost)
                     Header.text = "Player 2 Win";
                 else
                     Header.text = "Round Dro";
