@@ -195,15 +195,15 @@ public class StaticCollection : MonoBehaviour
     public static string GetScore()
     {
         int score = int.Parse(Score.text);
-        int HigestScore = PlayerPrefs.GetInt("score");
+        int highestScore = PlayerPrefs.GetInt("score");
 
-        if (score>HigestScore)
+        if (score>highestScore)
         {
-            HigestScore = score;
+            highestScore = score;
             // The best is saved at once, so a repeat call with the same score returns it without
             // replaying the sound. For example, with 40 saved, a score of 55 stores and returns
             // "55", while 30 returns "40" and hides the marker.
-            PlayerPrefs.SetInt("score", HigestScore);
+            PlayerPrefs.SetInt("score", highestScore);
             newHighScore.localScale = Vector3.one;
             audio.Play();
         }
@@ -212,7 +212,7 @@ public class StaticCollection : MonoBehaviour
             newHighScore.localScale = Vector3.zero;
         }
 
-        return string.Empty+HigestScore;
+        return string.Empty+highestScore;
 
 
     }
