@@ -59,7 +59,7 @@ public class ArrowShoot : MonoBehaviour
 
     void Shoot()
     {
-        bool hit = Mathf.Abs(StaticCollection.target.position.y - StaticCollection.baw.position.y) <= reach;
+        bool hit = Mathf.Abs(StaticCollection.target.position.y - StaticCollection.bow.position.y) <= reach;
         // Every arrow of Arcade is player 1's.
         bool player1 = hasShoot || gameType == GameType.Arcade;
         Text score = player1 ? StaticCollection.Score : StaticCollection.Score2;

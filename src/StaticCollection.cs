@@ -9,7 +9,7 @@ public class StaticCollection : MonoBehaviour
 {
 
     public static Transform target;
-    public static Transform baw;
+    public static Transform bow;
     public static Transform newHighScore;
     public static Transform act;
     public static MoveTarget moveTarget;
@@ -28,7 +28,7 @@ public class StaticCollection : MonoBehaviour
         // Every tag looked up here must exist in the scene, or GetComponent on the missing object
         // throws.
         target = GameObject.FindGameObjectWithTag("Target").GetComponent<Transform>();
-        baw = GameObject.FindGameObjectWithTag("Baw").GetComponent<Transform>();
+        bow = GameObject.FindGameObjectWithTag("Baw").GetComponent<Transform>();
         newHighScore = GameObject.FindGameObjectWithTag("New").GetComponent<Transform>();
         Score = GameObject.FindGameObjectWithTag("Score").GetComponent<Text>();
         Score2 = GameObject.FindGameObjectWithTag("ScoreApposite").GetComponent<Text>();
